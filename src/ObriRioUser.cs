@@ -1,0 +1,7 @@
+namespace Obsalin
+{
+	public class ObriRioUser
+	{
+		public ObriRioUserData data { get; set; }
+	}
+}
