@@ -22,7 +22,7 @@ namespace Obsalin
             {
                 IsLastSessionNotCompleted = false;
                 var status = ShowAskDialog(SERT("", 422352641),
-                    BaseConfig<FormTranslation>.Current.SessionNotCompleted.Replace(SERT("", 923596655), ToolName),
+                    BaseConfig<FormTranslation>.Current.SessionNotCompleted,
                     UIStyle.Orange, true);
                 if (status)
                 {

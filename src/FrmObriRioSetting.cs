@@ -139,7 +139,7 @@ namespace Obsalin
             FilterPhoneInitial.Text = cfg.FilterPhoneInitial;
             PhoneFormat.SelectedIndex = PhoneFormat.FindStringExact(cfg.PhoneFormat);
             if (String.IsNullOrEmpty(cfg.Password) == false)
-                Password.Text = cfg.Password.DecryptRSA("RSA_KEY_PLACEHOLDER");
+                Password.Text = cfg.Password.DecryptRSA("");
             IsSaveOnlyHasPhone.Checked = cfg.IsSaveOnlyHasPhone;
             IntervalListMin.Text = cfg.IntervalListMin.ToString();
             IntervalListMax.Text = cfg.IntervalListMax.ToString();

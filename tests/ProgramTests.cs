@@ -1,0 +1,86 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using Newtonsoft.Json;
+using Obsalin;
+using Xunit;
+
+public class ProgramTests : IDisposable
+{
+    private static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
+    private static readonly string SessionFile = Path.Combine(Folder, "session.json");
+    private readonly Process site;
+    private readonly string siteUrl;
+
+    public ProgramTests()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        siteUrl = "http://127.0.0.1:" + port;
+        site = Process.Start("python3", Path.Combine(Folder, "../../../../stubs/site.py ") + port);
+    }
+
+    public void Dispose() => site.Kill();
+
+    [Fact]
+    public void StartShowsTheSavedResults()
+    {
+        var session = new AppSession();
+        session.Results.AddRange(new[] { new Lead(), new Lead() });
+        using (var main = Start(session))
+            Assert.Equal(2, ((DataGridView)Get(main, "Result")).Rows.Count);
+    }
+
+    private static FrmObriRio Start(AppSession session)
+    {
+        if (session != null)
+        {
+            session.Cfg.IntervalListMax = session.Cfg.IntervalNextPageMax = session.Cfg.IntervalDetailMax = 1;
+            File.WriteAllText(SessionFile, JsonConvert.SerializeObject(session));
+        }
+        var main = new FrmObriRio();
+        main.Show();
+        Application.DoEvents();
+        return main;
+    }
+
+    private FrmObriRio Run(AppSession session, string limit)
+    {
+        var main = Start(session);
+        Get(main, "Category").Text = siteUrl + "/cars";
+        Get(main, "LimitResults").Text = limit;
+        Click(main, "BtnProses");
+        WaitUntil(() => !main.Session.IsProcessing);
+        return main;
+    }
+
+    private static void InOptions(FrmObriRio main, Action<Form> act)
+    {
+        using (var timer = new Timer { Interval = 200, Enabled = true })
+        {
+            timer.Tick += (s, e) => { timer.Stop(); act(Application.OpenForms.OfType<FrmObriRioSetting>().Single()); };
+            Click(main, "BtnOtherOptions");
+        }
+    }
+
+    private static void WaitUntil(Func<bool> done)
+    {
+        for (var end = DateTime.Now.AddSeconds(30); !done(); System.Threading.Thread.Sleep(20))
+        {
+            Assert.True(DateTime.Now < end, "timed out");
+            Application.DoEvents();
+        }
+    }
+
+    private static void Click(Form form, string name) => ((Button)Get(form, name)).PerformClick();
+
+    private static Control Get(Form form, string name) =>
+        (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+}
