@@ -38,6 +38,49 @@ public class ProgramTests : IDisposable
             Assert.Equal(2, ((DataGridView)Get(main, "Result")).Rows.Count);
     }
 
+    [Fact]
+    public void OptionsAreSavedWithThePasswordEncrypted()
+    {
+        using (var main = Start(new AppSession()))
+            InOptions(main, dialog =>
+            {
+                Get(dialog, "Username").Text = "ana";
+                Get(dialog, "Password").Text = "secret";
+                Click(dialog, "btnOK");
+            });
+        var saved = File.ReadAllText(SessionFile);
+        Assert.Contains("\"Username\":\"ana\"", saved);
+        Assert.DoesNotContain("secret", saved);
+        string password = null;
+        using (var main = Start(null))
+            InOptions(main, dialog => { password = Get(dialog, "Password").Text; dialog.Close(); });
+        Assert.Equal("secret", password);
+    }
+
+    [Fact]
+    public void OptionsPreviewInitialsResetAndFillEmptyIntervals()
+    {
+        var session = new AppSession();
+        using (var dialog = new FrmObriRioSetting(session))
+        {
+            dialog.Show();
+            var info = Get(dialog, "FilterPhoneInitialInfo");
+            ((ComboBox)Get(dialog, "PhoneFormat")).SelectedItem = "<前缀>0<后缀>";
+            Get(dialog, "FilterPhoneInitial").Text = "8,9";
+            Assert.Equal("08❖❚❙09❖ " + FormTranslation.Current.PhoneInitial, info.Text);
+            ((ComboBox)Get(dialog, "PhoneFormat")).SelectedItem = "<无>";
+            Assert.Equal("www " + FormTranslation.Current.PhoneInitial, info.Text);
+
+            Get(dialog, "Username").Text = "ana";
+            Click(dialog, "BtnReset");
+            Assert.Equal("", Get(dialog, "Username").Text);
+
+            Get(dialog, "IntervalListMin").Text = Get(dialog, "IntervalListMax").Text = "";
+            Click(dialog, "btnOK");
+            Assert.Equal(new[] { 500, 2000 }, new[] { session.Cfg.IntervalListMin, session.Cfg.IntervalListMax });
+        }
+    }
+
     private static FrmObriRio Start(AppSession session)
     {
         if (session != null)
