@@ -81,6 +81,29 @@ public class ProgramTests : IDisposable
         }
     }
 
+    [Fact]
+    public void StartCollectsEveryUserOfTheCategory()
+    {
+        using (var main = Run(new AppSession(), ""))
+        {
+            var saved = JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(SessionFile));
+            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, saved.Results.Select(r => r.Id));
+            Assert.True(Get(main, "BtnExportToExcel").Visible);
+        }
+    }
+
+    [Fact]
+    public void RunKeepsTheLimitThePhoneRulesAndTheBlockedUrls()
+    {
+        var session = new AppSession();
+        session.Cfg = new AppSettings { IsSaveOnlyHasPhone = true, PhoneFormat = "<前缀>0<后缀>", FilterPhoneInitial = "8,9", FilterUrls = "*/api/users/3" };
+        using (var main = Run(session, "4"))
+        {
+            Assert.Equal(new[] { 1 }, main.Session.Results.Select(r => r.Id));
+            Assert.Contains(main.Session.Logs, log => log.Message == $"{FormTranslation.Current.PageNotLoaded} {siteUrl}/api/users/3");
+        }
+    }
+
     private static FrmObriRio Start(AppSession session)
     {
         if (session != null)
