@@ -104,6 +104,20 @@ public class ProgramTests : IDisposable
         }
     }
 
+    [Fact]
+    public void RunSavedInTheDetailStageGoesOnAtStartUp()
+    {
+        var session = new AppSession { IsProcessing = true, IsStopScroll = true, LastProcess = Module1.SERT("", 921657984) };
+        foreach (var id in new[] { 1, 3, 4 })
+            session.Targets.Add(new LeadTarget { Url = $"{siteUrl}/api/users/{id}", Done = id == 1 });
+        session.Results.Add(new Lead { Id = 1 });
+        using (var main = Start(session))
+        {
+            WaitUntil(() => !main.Session.IsProcessing);
+            Assert.Equal(new[] { 1, 3, 4 }, main.Session.Results.Select(r => r.Id));
+        }
+    }
+
     private static FrmObriRio Start(AppSession session)
     {
         if (session != null)
