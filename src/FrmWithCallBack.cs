@@ -5,7 +5,7 @@ using Sunny.UI;
 
 namespace Obsalin
 {
-    // A window that its browser calls back, with its session kept in a file beside the program.
+    // A window that its browser calls back; its session is kept beside the program.
     public class FrmWithCallBack : UIForm
     {
         private static readonly string SessionFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "session.json");

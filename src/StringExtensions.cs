@@ -25,7 +25,6 @@ namespace Obsalin
         public static string DecryptRSA(this string text, string key) =>
             Encoding.UTF8.GetString(Rsa(key).Decrypt(Convert.FromBase64String(text), true));
 
-        // An empty key names the program's own key pair in the machine's key store.
         private static RSACryptoServiceProvider Rsa(string key) => new RSACryptoServiceProvider(
             new CspParameters { KeyContainerName = key == "" ? "Obsalin" : key, Flags = CspProviderFlags.UseMachineKeyStore });
     }

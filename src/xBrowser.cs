@@ -5,7 +5,6 @@ using Microsoft.Web.WebView2.WinForms;
 
 namespace Obsalin
 {
-    // Drives the form's WebView2 control and hands each page it loads back to the form.
     public class xBrowser
     {
         private readonly FrmWithCallBack form;

@@ -1,5 +1,4 @@
-// Stand-in for the WebView2 control (its runtime is Windows-only), with the real names and signatures xBrowser
-// calls. It renders nothing and runs no script: Navigate fetches the address over HTTP and raises the events.
+// Stand-in for the WebView2 control (Windows-only): Navigate fetches over HTTP; nothing renders, no script runs.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,4 @@
 # Stand-in for the classifieds site: a category's list pages and the users' records, from site.json.
-# Usage: python3 site.py PORT
 import json, os, sys
 from http.server import BaseHTTPRequestHandler, HTTPServer
 from urllib.parse import parse_qs
