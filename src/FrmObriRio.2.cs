@@ -15,7 +15,7 @@ namespace Obsalin
 
         private async void BtnProses_Click(object sender, EventArgs e)
         {
-            BtnProses.Enabled = BtnActions.Enabled = true;
+            BtnProses.Enabled = BtnActions.Enabled = false;
             AddLog(BaseConfig<FormTranslation>.Current.ReadyToStart, SERT("\uF654\uF673\uF67B\uF672", 506066461), true);
 
             if (IsLastSessionNotCompleted)
@@ -54,7 +54,7 @@ namespace Obsalin
             Result.Datas = Session.Results;
             Result.AdaPerubahan = true;
 
-            Session.LastUpdate = DateTime.UtcNow;
+            Session.LastUpdate = DateTime.Now;
             timerSaveSetting.Enabled = true;
             await Browser.InitDriver("");
         }

@@ -92,17 +92,19 @@ namespace Obsalin
 
                 index = 2;
                 if (IntervalListMin.Text == "")
-                    IntervalListMin.Text = "500";
+                    IntervalListMin.Text = "1";
                 if (IntervalListMax.Text == "")
-                    IntervalListMax.Text = "2000";
+                    IntervalListMax.Text = "5";
                 if (IntervalNextPageMin.Text == "")
-                    IntervalNextPageMin.Text = "500";
+                    IntervalNextPageMin.Text = "1";
                 if (IntervalNextPageMax.Text == "")
-                    IntervalNextPageMax.Text = "2000";
+                    IntervalNextPageMax.Text = "5";
                 if (IntervalDetailMin.Text == "")
-                    IntervalDetailMin.Text = "500";
+                    IntervalDetailMin.Text = "1";
                 if (IntervalDetailMax.Text == "")
-                    IntervalDetailMax.Text = "2000";
+                    IntervalDetailMax.Text = "5";
+                foreach (var box in new[] { IntervalListMin, IntervalListMax, IntervalNextPageMin, IntervalNextPageMax, IntervalDetailMin, IntervalDetailMax })
+                    Convert.ToInt32(box.Text);
 
                 if (FilterUrls.Text.Right(1) == "<BR>")
                     FilterUrls.Text = FilterUrls.Text.Left(FilterUrls.Text.Length - 1);
@@ -123,6 +125,8 @@ namespace Obsalin
             catch (Exception ex)
             {
                 App.Debug($"OK 操作异常 {index}, 错误信息: {ex.Message}", "App2024052_BugFix_4");
+                DialogResult = DialogResult.None;
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -179,7 +183,7 @@ namespace Obsalin
             string res = "www";
             try
             {
-                FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace("，", "");
+                FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace("，", ",");
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
 
                 if (String.IsNullOrEmpty(PhoneFormat.Text) == false &&

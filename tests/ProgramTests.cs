@@ -42,7 +42,7 @@ public class ProgramTests : IDisposable
     public void OptionsAreSavedWithThePasswordEncrypted()
     {
         using (var main = Start(new AppSession()))
-            InOptions(main, dialog =>
+            Modal(main, "BtnOtherOptions", dialog =>
             {
                 Get(dialog, "Username").Text = "ana";
                 Get(dialog, "Password").Text = "secret";
@@ -53,7 +53,7 @@ public class ProgramTests : IDisposable
         Assert.DoesNotContain("secret", saved);
         string password = null;
         using (var main = Start(null))
-            InOptions(main, dialog => { password = Get(dialog, "Password").Text; dialog.Close(); });
+            Modal(main, "BtnOtherOptions", dialog => { password = Get(dialog, "Password").Text; dialog.Close(); });
         Assert.Equal("secret", password);
     }
 
@@ -66,7 +66,7 @@ public class ProgramTests : IDisposable
             dialog.Show();
             var info = Get(dialog, "FilterPhoneInitialInfo");
             ((ComboBox)Get(dialog, "PhoneFormat")).SelectedItem = "<前缀>0<后缀>";
-            Get(dialog, "FilterPhoneInitial").Text = "8,9";
+            Get(dialog, "FilterPhoneInitial").Text = "8，9";
             Assert.Equal("08❖❚❙09❖ " + FormTranslation.Current.PhoneInitial, info.Text);
             ((ComboBox)Get(dialog, "PhoneFormat")).SelectedItem = "<无>";
             Assert.Equal("www " + FormTranslation.Current.PhoneInitial, info.Text);
@@ -77,7 +77,11 @@ public class ProgramTests : IDisposable
 
             Get(dialog, "IntervalListMin").Text = Get(dialog, "IntervalListMax").Text = "";
             Click(dialog, "btnOK");
-            Assert.Equal(new[] { 500, 2000 }, new[] { session.Cfg.IntervalListMin, session.Cfg.IntervalListMax });
+            Assert.Equal(new[] { 1, 5 }, new[] { session.Cfg.IntervalListMin, session.Cfg.IntervalListMax });
+
+            Get(dialog, "Username").Text = Get(dialog, "IntervalDetailMax").Text = "x";
+            Modal(dialog, "btnOK", box => box.Close());
+            Assert.Equal((DialogResult.None, ""), (dialog.DialogResult, session.Cfg.Username));
         }
     }
 
@@ -141,12 +145,12 @@ public class ProgramTests : IDisposable
         return main;
     }
 
-    private static void InOptions(FrmObriRio main, Action<Form> act)
+    private static void Modal(Form owner, string button, Action<Form> act)
     {
         using (var timer = new Timer { Interval = 200, Enabled = true })
         {
-            timer.Tick += (s, e) => { timer.Stop(); act(Application.OpenForms.OfType<FrmObriRioSetting>().Single()); };
-            Click(main, "BtnOtherOptions");
+            timer.Tick += (s, e) => { timer.Stop(); act(Application.OpenForms.Cast<Form>().Last()); };
+            Click(owner, button);
         }
     }
 
