@@ -77,7 +77,7 @@ namespace Obsalin
 
         }
 
-        private void DecreaseProgressValue()
+        private void IncreaseProgressValue()
         {
             Progres.Value += 1;
         }
@@ -178,7 +178,7 @@ namespace Obsalin
                     Result.Datas.Add(new Lead { Id = user.id, Name = user.name, Phone = user.phone });
             }
             Session.Targets.First(x => !x.Done).Done = true;
-            DecreaseProgressValue();
+            IncreaseProgressValue();
             Result.AdaPerubahan = true;
             GetDetail();
         }
