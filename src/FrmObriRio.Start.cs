@@ -21,10 +21,9 @@ namespace Obsalin
             if (IsLastSessionNotCompleted)
             {
                 IsLastSessionNotCompleted = false;
-                var status = ShowAskDialog(SERT("", 422352641),
+                if (ShowAskDialog(SERT("", 422352641),
                     BaseConfig<FormTranslation>.Current.SessionNotCompleted,
-                    UIStyle.Orange, true);
-                if (status)
+                    UIStyle.Orange, true))
                 {
                     BtnContinue.Visible = true;
                     Log.Datas = Session.Logs;
