@@ -206,7 +206,7 @@ namespace Obsalin
             {
                 App.Debug("FilterPhoneInitial_TextChanged " + ex.Message);
             }
-            FilterPhoneInitialInfo.Text = res + " " + Sunny.UI.BaseConfig<FormTranslation>.Current.PhoneInitial;
+            FilterPhoneInitialInfo.Text = res + " " + BaseConfig<FormTranslation>.Current.PhoneInitial;
         }
 
         protected override void Dispose(bool disposing)
