@@ -123,7 +123,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug($"OK 操作异常 {index}, 错误信息: {ex.Message}", "App2024052_BugFix_4");
+                App.Debug($"OK 操作异常 {index}, 错误信息: {ex.Message}");
                 DialogResult = DialogResult.None;
                 MessageBox.Show(ex.Message);
             }
